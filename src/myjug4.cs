@@ -70,19 +70,19 @@ class myjug4 {
     private int lottery(int slevel, int num, ref int[,] tbl)
     {
         int r = rnd.Next(65536);
-        int hz = 0;
-        int hz2;
+        int low = 0;
+        int high;
 
         
 
         for (int i = 0; i < num; i++)
         {
-            hz2 = hz + tbl[i,slevel];
-            if (r >= hz && r < hz2)
+            high = low + tbl[i,slevel];
+            if (r >= low && r < high)
             {
                 return i;
             }
-            hz = hz2;
+            low = high;
         }
 
 
